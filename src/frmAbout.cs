@@ -26,6 +26,7 @@ namespace Torvano.Client.Resources.Priradex
             m_PerfTimer.Start();
             FormClosing += frmAbout_FormClosing;
             InitializeComponent();
+            tmrHide.Start();
             // Replaces the designer background with the embedded "Splash.back.jpg"; the Bitmap
             // copy keeps the image independent of the adapter's returned Image.
             BackgroundImage = new Bitmap(resourceAdapter.GetImage("Splash.back.jpg"));
@@ -108,8 +109,7 @@ namespace Torvano.Client.Resources.Priradex
         int m_nTicks;
         private void tmrHide_Tick(object sender, EventArgs e)
         {
-            // With a 1000 ms interval this closes after about 31 seconds, but only if tmrHide has
-            // been started.
+            // Started in the constructor; with a 1000 ms interval this closes after about 31 seconds.
             if (++m_nTicks > 30)
                 Close();
         }
