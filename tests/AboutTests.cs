@@ -71,5 +71,19 @@ namespace Priradex.Tests
             Assert.True(closing);
             ((Form)about).Dispose();
         }
+
+        [Fact]
+        public void AboutClosesItselfAfterAboutThirtySeconds()
+        {
+            IAbount about = OpenAbout();
+            Timer guard = new Timer { Interval = 45000 };
+            guard.Tick += (s, e) => ((Form)about).Close();
+            guard.Start();
+            Stopwatch watch = Stopwatch.StartNew();
+            about.ShowDialog();
+            guard.Dispose();
+            Assert.InRange(watch.Elapsed.TotalSeconds, 29, 40);
+            ((Form)about).Dispose();
+        }
     }
 }
