@@ -50,6 +50,7 @@ namespace Priradex.Tests
             finally
             {
                 ConnectionManager.ProxyConnection.Available = false;
+                ConnectionManager.ProxyConnection.BytesReceived = 0;
                 ((Form)about).Dispose();
             }
         }
