@@ -291,8 +291,8 @@ namespace Torvano.Client.Resources.Priradex
             // GetFile returns null for a missing resource, and the StreamReader then throws
             // ArgumentNullException.
             Stream stream = GetFile("Texts."+type+".txt");
-            StreamReader sourceimagestream = new StreamReader(stream);
-            return sourceimagestream.ReadToEnd();
+            using (StreamReader sourceimagestream = new StreamReader(stream))
+                return sourceimagestream.ReadToEnd();
         }
 
         public string GetTextField(string type, int langaugeCode)
@@ -301,22 +301,24 @@ namespace Torvano.Client.Resources.Priradex
             const int iHebrew = 1;
             string fileName = langaugeCode == iHebrew ? "Texts.DiffText.txt" : "Texts.DiffText.ENG.txt";
             Stream stream = GetFile(fileName);
-            StreamReader reader = new StreamReader(stream);
-            // Lines are "key|value"; empty lines and lines starting with '#' are skipped, and the
-            // first matching key wins.
-            while (!reader.EndOfStream)
+            using (StreamReader reader = new StreamReader(stream))
             {
-                string line = reader.ReadLine();
-                if (!string.IsNullOrEmpty(line) && !line.Substring(0, 1).Equals("#"))
+                // Lines are "key|value"; empty lines and lines starting with '#' are skipped, and the
+                // first matching key wins.
+                while (!reader.EndOfStream)
                 {
-                    // A matching line with no value after '|' throws IndexOutOfRangeException
-                    // because empty entries are removed.
-                    string[] tmp = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-                    if (tmp[0] == type)
-                        return tmp[1];
+                    string line = reader.ReadLine();
+                    if (!string.IsNullOrEmpty(line) && !line.Substring(0, 1).Equals("#"))
+                    {
+                        // A matching line with no value after '|' throws IndexOutOfRangeException
+                        // because empty entries are removed.
+                        string[] tmp = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (tmp[0] == type)
+                            return tmp[1];
+                    }
                 }
+                return string.Empty;
             }
-            return string.Empty;
         }
 
         public Stream GetFile(string FileName)
@@ -366,7 +368,9 @@ namespace Torvano.Client.Resources.Priradex
         public Icon GetIcon(string imageName)
         {
 
-            return new Icon(GetFile(imageName));
+            // The icon reads the whole stream when it is made, so the stream is closed here.
+            using (Stream stream = GetFile(imageName))
+                return new Icon(stream);
         }
 
         public IGoldStrategy GetGoldStrategy()

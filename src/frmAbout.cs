@@ -28,8 +28,9 @@ namespace Torvano.Client.Resources.Priradex
             InitializeComponent();
             tmrHide.Start();
             // Replaces the designer background with the embedded "Splash.back.jpg"; the Bitmap
-            // copy keeps the image independent of the adapter's returned Image.
-            BackgroundImage = new Bitmap(resourceAdapter.GetImage("Splash.back.jpg"));
+            // copy keeps the image independent of the adapter's returned Image, which is disposed.
+            using (Image splash = resourceAdapter.GetImage("Splash.back.jpg"))
+                BackgroundImage = new Bitmap(splash);
             // The first call only records baseline counters, so the rate lines appear from the
             // first tick onward.
             UpdateNotes();
