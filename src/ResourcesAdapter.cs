@@ -291,8 +291,8 @@ namespace Torvano.Client.Resources.Priradex
             // GetFile returns null for a missing resource, and the StreamReader then throws
             // ArgumentNullException.
             Stream stream = GetFile("Texts."+type+".txt");
-            using (StreamReader sourceimagestream = new StreamReader(stream))
-                return sourceimagestream.ReadToEnd();
+            using (StreamReader reader = new StreamReader(stream))
+                return reader.ReadToEnd();
         }
 
         public string GetTextField(string type, int langaugeCode)
@@ -312,9 +312,9 @@ namespace Torvano.Client.Resources.Priradex
                     {
                         // A matching line with no value after '|' throws IndexOutOfRangeException
                         // because empty entries are removed.
-                        string[] tmp = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
-                        if (tmp[0] == type)
-                            return tmp[1];
+                        string[] parts = line.Split(new string[] { "|" }, StringSplitOptions.RemoveEmptyEntries);
+                        if (parts[0] == type)
+                            return parts[1];
                     }
                 }
                 return string.Empty;

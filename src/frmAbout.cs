@@ -65,7 +65,7 @@ namespace Torvano.Client.Resources.Priradex
         private void UpdateNotes()
         {
             ConnectionManagerConfig config = (ConnectionManagerConfig)System.Configuration.ConfigurationManager.GetSection("ConnectionManagerConfig");
-            string s = "";
+            string rateLines = "";
             string serverAddress = config.ProxyIpAddress; 
             string proxyAddress = config.WebProxy;
             if (!ConnectionManager.ProxyConnection.Available)
@@ -80,7 +80,7 @@ namespace Torvano.Client.Resources.Priradex
                 long ddl = ConnectionManager.ProxyConnection.BytesReceived - m_LastDL;
                 long dul = ConnectionManager.ProxyConnection.BytesSent - m_LastUL;
                 long dmsgs = ConnectionManager.ProxyConnection.NumMsgs - m_LastMsgs;
-                s = string.Format("\r\nD/U: {0,4} / {1,4} KB/s ({2:###,###,###,##0})\r\nMsgs/s: {3}\r\nEquities: {4}, Derivatives: {5}",
+                rateLines = string.Format("\r\nD/U: {0,4} / {1,4} KB/s ({2:###,###,###,##0})\r\nMsgs/s: {3}\r\nEquities: {4}, Derivatives: {5}",
                 (ddl / 1024.0).ToString("###,###,##0.00"), (dul / 1024.0).ToString("###,###,##0.00"), (ConnectionManager.ProxyConnection.BytesReceived >>
                 10), dmsgs, m_EqutiesStateHandler('S'),
                 m_OptionsStateHandler('M'));
@@ -91,7 +91,7 @@ namespace Torvano.Client.Resources.Priradex
 
             lblNotes1.Text = "Server Address: " + serverAddress;
             lblNotes2.Text = (!ConnectionManager.ProxyConnection.Available ? "" :
-            "Proxy (port " + ConnectionManager.ProxyConnection.Port + (ConnectionManager.ProxyConnection.UseSSL ? ", SSL" : "") + ")") + s;
+            "Proxy (port " + ConnectionManager.ProxyConnection.Port + (ConnectionManager.ProxyConnection.UseSSL ? ", SSL" : "") + ")") + rateLines;
 
         }
 
