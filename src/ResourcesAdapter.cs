@@ -290,8 +290,7 @@ namespace Torvano.Client.Resources.Priradex
                 return m_TextBlocks[type];
             // GetFile returns null for a missing resource, and the StreamReader then throws
             // ArgumentNullException.
-            Stream stream = GetFile("Texts."+type+".txt");
-            using (StreamReader reader = new StreamReader(stream))
+            using (StreamReader reader = new StreamReader(GetFile("Texts."+type+".txt")))
                 return reader.ReadToEnd();
         }
 
@@ -300,8 +299,7 @@ namespace Torvano.Client.Resources.Priradex
             // Language code 1 selects the Hebrew file; any other code uses the English one.
             const int iHebrew = 1;
             string fileName = langaugeCode == iHebrew ? "Texts.DiffText.txt" : "Texts.DiffText.ENG.txt";
-            Stream stream = GetFile(fileName);
-            using (StreamReader reader = new StreamReader(stream))
+            using (StreamReader reader = new StreamReader(GetFile(fileName)))
             {
                 // Lines are "key|value"; empty lines and lines starting with '#' are skipped, and the
                 // first matching key wins.
@@ -339,7 +337,7 @@ namespace Torvano.Client.Resources.Priradex
             return new[] { Color.FromArgb(36, 171, 222), Color.FromArgb(7, 16, 57) };
         }
 
-        public Dictionary<ButtonColorTypes, System.Drawing.Color> GetButtonColors()
+        public Dictionary<ButtonColorTypes, Color> GetButtonColors()
         {
 
             return new Dictionary<ButtonColorTypes, Color>()
@@ -361,8 +359,7 @@ namespace Torvano.Client.Resources.Priradex
 
             // Image.FromStream needs the stream to stay open for the image's lifetime, which is
             // why it is not disposed here.
-            Image image = Image.FromStream(GetFile(imageName));
-            return image;
+            return Image.FromStream(GetFile(imageName));
         }
 
         public Icon GetIcon(string imageName)
@@ -427,8 +424,7 @@ namespace Torvano.Client.Resources.Priradex
 
         private void LoadErrorCodes()
         {
-            string text = GetTextBlock("ErrorCodes");
-            m_ErrorCodes = ParseErrorCodesBlock(text);
+            m_ErrorCodes = ParseErrorCodesBlock(GetTextBlock("ErrorCodes"));
         }
 
         private static Dictionary<int, string> ParseErrorCodesBlock(string textBlock)
