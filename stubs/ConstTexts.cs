@@ -23,8 +23,7 @@ namespace Torvano.Client.Framework.Utils
 
         private ConstTexts()
         {
-            Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("Torvano.Client.ConstTexts.txt");
-            using (StreamReader reader = new StreamReader(stream))
+            using (StreamReader reader = new StreamReader(Assembly.GetExecutingAssembly().GetManifestResourceStream("Torvano.Client.ConstTexts.txt")))
             {
                 while (!reader.EndOfStream)
                 {
